@@ -107,7 +107,7 @@ namespace BrineNex
 
             m_DelegateDecodeData	= new DelegateDecodeData(DecodeData);
 
-            myPDAComm				= new PDACommunication(DeviceType.PocketPC);
+            myPDAComm				= new PDACommunication(DeviceType.CLIENT);
             myXMLDocument			= new XmlDocument();
             // Without a resolver, external references in the settings file are not fetched.
             myXMLDocument.XmlResolver	= null;
@@ -130,7 +130,7 @@ namespace BrineNex
 
             // The check frame is built once with the host name at start-up and is resent unchanged
             // by timer2.
-            myChkSend				= myPDAComm.CodeFrame(FrameType.ChkReg, myLocalHost);
+            myChkSend				= myPDAComm.CodeFrame(FrameType.FRCHK, myLocalHost);
             myRegStatus				= "";
             myRegistered			= true;
             myIsVELNONOR				= false;
@@ -201,7 +201,7 @@ namespace BrineNex
                 // read socket exists. It is addressed to the sender of the last datagram at the
                 // local port plus one. For example, with UDPPORT 50005 replies go to port 50006 on
                 // that sender.
-                if((myReadUDP != null) && (myWriteUDP == null) && (recvType != FrameType.None))
+                if((myReadUDP != null) && (myWriteUDP == null) && (recvType != FrameType.NONE))
                 {
 	                myWriteUDP = new UdpClient(myIPend.Address.ToString(), myUDPPort+1);
                 }
@@ -212,31 +212,31 @@ namespace BrineNex
                 {
                     switch(recvType)
                     {
-                        case FrameType.GetNames:
+                        case FrameType.FRLSN:
                             UpdatePageNames();
                             break;
-                        case FrameType.GetAll:
+                        case FrameType.FRLSV:
                             UpdatePageValues();
                             break;
-                        case FrameType.GetValue:
+                        case FrameType.FRRVA:
                             UpdateVarValue();
                             break;
-                        case FrameType.SetValue:
+                        case FrameType.FRRST:
                             UpdateVarValue();
                             break;
-                        case FrameType.Shell:
+                        case FrameType.FRRCM:
                             UpdateRecvShell();
                             break;
-                        case FrameType.ACKVelnonor:
+                        case FrameType.FRFCK:
                             UpdateACK(true);
                             break;
-                        case FrameType.ACK:
+                        case FrameType.FRACK:
                             UpdateACK(false);
                             break;
-                        case FrameType.MaxReached:
+                        case FrameType.FRNCK:
                             UpdateNACK("Limit Exceeded!");
                             break;
-                        case FrameType.UnKnown:
+                        case FrameType.FRNRG:
                             UpdateNACK("Unregistered!");
                             break;
                     }
@@ -245,12 +245,12 @@ namespace BrineNex
             }
         }
         /// <summary>
-        /// Runs once per GetAll frame. The alarm hold counter, the label blinking and the "still
+        /// Runs once per FRLSV frame. The alarm hold counter, the label blinking and the "still
         /// receiving" watchdog all advance on incoming frames, not on time.
         /// </summary>
         private void UpdatePageValues()
         {
-            // The AlarmText setter arms the count at 20. Each GetAll frame lowers it, and the
+            // The AlarmText setter arms the count at 20. Each FRLSV frame lowers it, and the
             // alarm text is cleared on the frame after it reaches 0, so an alarm stays shown for
             // 21 frames after the last non-empty AlarmText.
             if(myOldAlarmText != "")
@@ -298,7 +298,7 @@ namespace BrineNex
             }
             lbName.Refresh();
 
-            // Resets the tick counter that timer1 uses. If no GetAll frame arrives for about five
+            // Resets the tick counter that timer1 uses. If no FRLSV frame arrives for about five
             // 500 ms ticks, timer1 turns the navy title red. The next frame here turns it back to
             // navy.
             if(myRegistered)
@@ -1304,7 +1304,7 @@ namespace BrineNex
                 }
             }
 
-            // Counts ticks since the last GetAll frame, which resets it. Past 4 ticks a navy title
+            // Counts ticks since the last FRLSV frame, which resets it. Past 4 ticks a navy title
             // turns red. An orange alarm title is left as is.
             if(myIntPageName < 4)
             {
@@ -1591,4 +1591,9 @@ namespace BrineNex
 
         }
     }
+
+    /// <summary>
+    /// The reader threads Invoke DecodeData through this, so decoding runs on the UI thread.
+    /// </summary>
+    public delegate void DelegateDecodeData(byte[] recvData);
 }

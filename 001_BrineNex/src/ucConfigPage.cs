@@ -363,11 +363,10 @@ namespace BrineNex
             for (int i = 0; i < Page.PageStruct.Count; i++)
             {
                 Page.PageStruct[i].Size = (int)myNumSizeList[i].Value;
-                // Sets the element count before the loop below, which reads one element spinner
-                // per var.
                 Page.PageStruct[i].CheckStruct((int)myNumElemList[i].Value);
 
-                for (int j = 0; j < Page.PageStruct[i].Vars.Count; j++)
+                // A row without element spinners (one element, untouched) keeps its var sizes.
+                for (int j = 0; j < myNumVarSList[i].Count; j++)
                 {
                     Page.PageStruct[i].Vars[j].VarSize = (int)myNumVarSList[i][j].Value;
                 }

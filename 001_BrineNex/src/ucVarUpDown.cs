@@ -279,13 +279,13 @@ namespace BrineNex
                 VarValueDouble = VarValueDouble + myStepValue;
                 VarValueString = VarValueDouble.ToString(VarFormat);
                 //-- Send New Value to PLC
-                byte[] frame = FM.PDAComm.CodeFrame(PDALib.FrameType.WriteVar, FM.LocalHost, VarName, VarValueString);
+                byte[] frame = FM.PDAComm.CodeFrame(PDALib.FrameType.FRSVA, FM.LocalHost, VarName, VarValueString);
                 FM.Send(frame);
                 //-- Save New Value in PLC
                 if (myIsSave)
                 {
                     // The save frame carries no value and is sent after the write frame.
-                    byte[] frame2 = FM.PDAComm.CodeFrame(PDALib.FrameType.WriteAndSaveVar, FM.LocalHost, VarName);
+                    byte[] frame2 = FM.PDAComm.CodeFrame(PDALib.FrameType.FRESV, FM.LocalHost, VarName);
                     FM.Send(frame2);
                 }
             }
@@ -300,12 +300,12 @@ namespace BrineNex
                 VarValueDouble = VarValueDouble - myStepValue;
                 VarValueString = VarValueDouble.ToString(VarFormat);
                 //-- Send New Value to PLC
-                byte[] frame = FM.PDAComm.CodeFrame(PDALib.FrameType.WriteVar, FM.LocalHost, VarName, VarValueString);
+                byte[] frame = FM.PDAComm.CodeFrame(PDALib.FrameType.FRSVA, FM.LocalHost, VarName, VarValueString);
                 FM.Send(frame);
                 //-- Save New Value in PLC
                 if (myIsSave)
                 {
-                    byte[] frame2 = FM.PDAComm.CodeFrame(PDALib.FrameType.WriteAndSaveVar, FM.LocalHost, VarName);
+                    byte[] frame2 = FM.PDAComm.CodeFrame(PDALib.FrameType.FRESV, FM.LocalHost, VarName);
                     FM.Send(frame2);
                 }
             }
