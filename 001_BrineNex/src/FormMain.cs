@@ -1370,9 +1370,11 @@ namespace BrineNex
                 {
                     if(xErr is SocketException)
                     {
-                        // This code is expected when CloseConnection or the UDPPort setter closes
-                        // the socket during Receive, so no message is shown for it.
-                        if(((SocketException)xErr).ErrorCode != 10004)  // Interrupted system call.
+                        // These codes are expected when CloseConnection or the UDPPort setter closes
+                        // the socket during Receive, so no message is shown for them: Windows
+                        // reports 10004, Mono 10060.
+                        int iCode = ((SocketException)xErr).ErrorCode;
+                        if((iCode != 10004) && (iCode != 10060))  // Interrupted system call.
                             MessageBox.Show(xErr.Message, "UDP");
                     }
                     // Slows the retries when the socket cannot be opened or read.

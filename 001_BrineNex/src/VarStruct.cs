@@ -119,8 +119,7 @@ namespace BrineNex
         } // UpdateShell
 
         /// <summary>
-        /// Puts newVar where oldVar stands in the list, the page's controls and the XML. The old
-        /// var releases its graphics, so it draws nothing more.
+        /// Puts newVar where oldVar stands in the list, the page's controls and the XML.
         /// </summary>
         public void UpdateVar(ucVar oldVar, ucVar newVar)
         {
@@ -134,8 +133,6 @@ namespace BrineNex
                 myPage.Controls.Remove(oldVar);
 
                 myXmlStruct.ReplaceChild(newVar.VarXml, oldVar.VarXml);
-
-                oldVar.ReleaseGraphics();
             }
 
         } // UpdateVar

@@ -58,7 +58,7 @@ namespace BrineNex.Tests
         }
 
         /// <summary>When a matching form opens (a modal dialog), acts on it as the user would.</summary>
-        public static void Answer(Predicate<Form> match, Action<Form> act)
+        public static System.Windows.Forms.Timer Answer(Predicate<Form> match, Action<Form> act)
         {
             System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
             t.Interval = 50;
@@ -69,17 +69,28 @@ namespace BrineNex.Tests
                     if (f.Visible && match(f))
                     {
                         t.Stop();
-                        act(f);
+                        // A failed check inside a dialog closes it and fails the test afterwards.
+                        try { act(f); }
+                        catch (Exception e)
+                        {
+                            Failed = e;
+                            f.DialogResult = DialogResult.Cancel;
+                        }
                         return;
                     }
                 }
             };
             t.Start();
+            Waiting.Add(t);
+            return t;
         }
 
-        public static void Answer<T>(Action<T> act) where T : Form
+        public static Exception Failed;
+        public static readonly List<System.Windows.Forms.Timer> Waiting = new List<System.Windows.Forms.Timer>();
+
+        public static System.Windows.Forms.Timer Answer<T>(Action<T> act) where T : Form
         {
-            Answer(f => f is T, f => act((T)f));
+            return Answer(f => f is T, f => act((T)f));
         }
 
         static IEnumerable<Form> Cast(this FormCollection forms)
@@ -190,14 +201,28 @@ namespace BrineNex.Tests
             return frames;
         }
 
+        /// <summary>The writes among them, without the registration checks.</summary>
+        public List<string> Writes()
+        {
+            return Received().FindAll(f => !f.StartsWith("$FRCHK"));
+        }
+
         public void Dispose()
         {
-            FM.Close();
-            FM.Dispose();
+            foreach (System.Windows.Forms.Timer t in Ui.Waiting) t.Dispose();
+            Ui.Waiting.Clear();
+            if (!FM.IsDisposed)
+            {
+                FM.Close();
+                FM.Dispose();
+            }
             myReply.Close();
             mySend.Close();
             Directory.SetCurrentDirectory(myOldDir);
             try { Directory.Delete(Dir, true); } catch { }
+            Exception failed = Ui.Failed;
+            Ui.Failed = null;
+            if (failed != null) throw failed;
         }
     }
 }
