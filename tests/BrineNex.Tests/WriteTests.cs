@@ -68,8 +68,10 @@ namespace BrineNex.Tests
         {
             using (Display d = new Display("Pages"))
             {
+                d.FM.PageToFront(1);
                 d.Feed();
                 ucVarSelect tile = (ucVarSelect)d.Tile(1, 0, 1);
+                Assert.True(Ui.Get<Button>(tile, "btSel").Visible);
                 Ui.Answer<FormAttSelect>(f =>
                 {
                     Ui.Get<TextBox>(f, "txtOpt2").Text = "Hand";
@@ -79,6 +81,7 @@ namespace BrineNex.Tests
                     Ui.Click(f, "miOK_Click");
                 });
                 tile.EditAttributes();
+                tile.InitGraphics();
                 Assert.Equal("Hand", tile.Options[2]);
                 Assert.Equal(System.Drawing.Color.Yellow.ToArgb(), tile.Colors[2].ToArgb());
                 Assert.Equal(6, tile.NumOfDigit);
@@ -87,6 +90,9 @@ namespace BrineNex.Tests
                 d.Feed();
                 Assert.Equal("Hand", tile.VarValueString);
                 Assert.False(Ui.Get<Button>(tile, "btSel").Visible);
+                tile.IsReadOnly = false;
+                tile.InitGraphics();
+                Assert.True(Ui.Get<Button>(tile, "btSel").Visible);
             }
         }
 
