@@ -222,10 +222,6 @@ namespace BrineNex
             }
         }
 
-        public override void OnNewValue()
-        {
-            VarValueString = VarValueDouble.ToString(VarFormat);
-        }
         public override void OnDrawVar()
         {
             VarGraphics.DrawString(VarAlias, myAliasFont, myBrush, myAliasRect, myAliasFormat);
