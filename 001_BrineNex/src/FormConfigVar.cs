@@ -72,6 +72,8 @@ namespace BrineNex
 				newVar = myVar.CreateClon(cmbType.SelectedIndex);
 				myVar.Page.UpdateVar(myVar, newVar);
 			}
+			else
+				myVar.Page.OnResize();
 
 			// Looks the names up again, so a new name or a second name takes effect at once.
 			if (myVar.VarNameList != null)

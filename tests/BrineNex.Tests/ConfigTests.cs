@@ -187,6 +187,18 @@ namespace BrineNex.Tests
                 Assert.Equal("1.25", bar.VarValueString);
                 Assert.DoesNotContain(old, d.Pages[0].Controls.Cast());
                 Assert.Contains("<Var0 NAME=\"Pressure\" ALIAS=\"Temp\" TYPE=\"6\" DECIMAL=\"2\"", d.Settings);
+
+                d.FM.PageToFront(1);
+                ucVar level = d.Tile(1, 0, 0);
+                Assert.True(level.Width > d.Tile(1, 0, 1).Width);
+                Ui.Answer<FormConfigVar>(f =>
+                {
+                    Ui.Get<NumericUpDown>(f, "numSize").Value = 1;
+                    Ui.Click(f, "miOK_Click");
+                });
+                Ui.Call(level, "ucVar_DoubleClick", level, System.EventArgs.Empty);
+                Assert.Same(level, d.Tile(1, 0, 0));
+                Assert.Equal(d.Tile(1, 0, 1).Width, level.Width);
             }
         }
 
