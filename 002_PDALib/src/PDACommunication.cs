@@ -156,8 +156,7 @@ namespace PDALib
         private FrameType TakeBufType()
         {
             FrameType newType = FrameType.NONE;
-            // Characters 1..5 hold the type name after '$'. Types not listed here, such as FRGTB
-            // or FRSVA, decode as NONE.
+            // Characters 1..5 hold the type name after '$'. Unknown names decode as NONE.
             string name = myBufStr.Substring( 1, 5 );
             switch ( name )
             {
@@ -169,6 +168,12 @@ namespace PDALib
                 case "FRRCM": newType = FrameType.FRRCM; break;
                 case "FRGVA": newType = FrameType.FRGVA; break;
                 case "FRGST": newType = FrameType.FRGST; break;
+                case "FRGTB": newType = FrameType.FRGTB; break;
+                case "FRSVA": newType = FrameType.FRSVA; break;
+                case "FRSST": newType = FrameType.FRSST; break;
+                case "FRSTB": newType = FrameType.FRSTB; break;
+                case "FRESV": newType = FrameType.FRESV; break;
+                case "FRECM": newType = FrameType.FRECM; break;
                 case "FRCHK": newType = FrameType.FRCHK; break;
                 case "FRACK": newType = FrameType.FRACK; break;
                 case "FRFCK": newType = FrameType.FRFCK; break;

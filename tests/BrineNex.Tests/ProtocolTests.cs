@@ -50,6 +50,8 @@ namespace BrineNex.Tests
             Assert.Equal(FrameType.NONE, engine.AddToDecode((byte)'x'));
             Assert.Equal(FrameType.FRCHK, Decode(engine, check));
             Assert.Equal("PDA1", engine.LastHost);
+            Assert.Equal(FrameType.FRSVA, Decode(engine, display.CodeFrame(FrameType.FRSVA, "PDA1", "B", 3.0)));
+            Assert.Equal(FrameType.FRECM, Decode(engine, display.CodeFrame(FrameType.FRECM, "PDA1", "ls")));
         }
 
         [Fact]
