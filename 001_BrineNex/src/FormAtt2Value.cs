@@ -274,6 +274,7 @@ namespace BrineNex
 			{
 				((Panel)sender).BackColor = frmColor.Color;
 			}
+			frmColor.Dispose();
 		}
 
 		private void btVar_Click(object sender, System.EventArgs e)
@@ -284,6 +285,7 @@ namespace BrineNex
 
 			if (frmVar.ShowDialog() == DialogResult.OK)
 				txtName2.Text = frmVar.VarName;
+			frmVar.Dispose();
 		}
 
 		#endregion

@@ -363,14 +363,14 @@ namespace BrineNex
             chkPer3.Checked = myVar.IsPercent3;
         }
         /// <summary>
-        /// Throws FormatException on non-numeric text. Nothing here catches it, and fields assigned
-        /// before the failing parse are already changed.
+        /// Text that is no number, such as an unchecked threshold left empty, keeps that field's
+        /// previous value.
         /// </summary>
         private void SaveAttributes()
         {
             // Parses with FM.Format to match the VarFormat strings LoadAttributes produced.
-            myVar.MinValue = Convert.ToDouble(txtMin.Text, myVar.FM.Format);
-            myVar.MaxValue = Convert.ToDouble(txtMax.Text, myVar.FM.Format);
+            try{ myVar.MinValue = Convert.ToDouble(txtMin.Text, myVar.FM.Format); }catch{}
+            try{ myVar.MaxValue = Convert.ToDouble(txtMax.Text, myVar.FM.Format); }catch{}
             myVar.IsAbsolute = chkAbs.Checked;
             myVar.IsRight = chkRtL.Checked;
             myVar.IsZero = chkZero.Checked;
@@ -381,9 +381,9 @@ namespace BrineNex
             myVar.Color1 = panColor1.BackColor;
             myVar.Color2 = panColor2.BackColor;
             myVar.Color3 = panColor3.BackColor;
-            myVar.Value1 = Convert.ToDouble(txtVal1.Text, myVar.FM.Format);
-            myVar.Value2 = Convert.ToDouble(txtVal2.Text, myVar.FM.Format);
-            myVar.Value3 = Convert.ToDouble(txtVal3.Text, myVar.FM.Format);
+            try{ myVar.Value1 = Convert.ToDouble(txtVal1.Text, myVar.FM.Format); }catch{}
+            try{ myVar.Value2 = Convert.ToDouble(txtVal2.Text, myVar.FM.Format); }catch{}
+            try{ myVar.Value3 = Convert.ToDouble(txtVal3.Text, myVar.FM.Format); }catch{}
             myVar.IsPercent1 = chkPer1.Checked;
             myVar.IsPercent2 = chkPer2.Checked;
             myVar.IsPercent3 = chkPer3.Checked;
@@ -415,6 +415,7 @@ namespace BrineNex
             {
                 ((Panel)sender).BackColor = myFormChooseColor.Color;
             }
+            myFormChooseColor.Dispose();
         }
         /// <summary>
         /// Shared handler for text and check changes. It enables each threshold row only when its
@@ -436,7 +437,7 @@ namespace BrineNex
             bool myok = true;
             myok = myok && (txtMax.Text != "");
             myok = myok && (txtMin.Text != "");
-            // An unchecked threshold may stay empty, yet SaveAttributes still parses its text.
+            // An unchecked threshold may stay empty; SaveAttributes then keeps its old value.
             myok = myok && ((!chkVal1.Checked) || (txtVal1.Text != ""));
             myok = myok && ((!chkVal2.Checked) || (txtVal2.Text != ""));
             myok = myok && ((!chkVal3.Checked) || (txtVal3.Text != ""));

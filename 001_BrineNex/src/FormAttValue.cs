@@ -316,7 +316,8 @@ namespace BrineNex
 
 		private void SaveAttributes()
 		{
-			myVar.NumOfDigit = Convert.ToSingle(txtMum.Text, myVar.FM.Format);
+			// Bad text keeps the previous digit count; miOK_Click then clamps it.
+			try{ myVar.NumOfDigit = Convert.ToSingle(txtMum.Text, myVar.FM.Format); }catch{}
 		}
 
 		private void miOK_Click(object sender, System.EventArgs e)

@@ -72,6 +72,7 @@ namespace BrineNex
 				((Panel)sender).BackColor = fcc.Color;
 				myAuxVar.VarBackColor = fcc.Color;
 			}
+			fcc.Dispose();
 			myAuxVar.InitGraphics();
 		}
 
@@ -83,6 +84,7 @@ namespace BrineNex
 				((Panel)sender).BackColor = fcc.Color;
 				myAuxVar.VarForeColor = fcc.Color;
 			}
+			fcc.Dispose();
 			myAuxVar.InitGraphics();
 		}
 
@@ -94,6 +96,7 @@ namespace BrineNex
 				((Panel)sender).BackColor = fcc.Color;
 				myAuxVar.VarBorderColor = fcc.Color;
 			}
+			fcc.Dispose();
 		}
 
 		protected override void Dispose( bool disposing )

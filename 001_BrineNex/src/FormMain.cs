@@ -528,6 +528,8 @@ namespace BrineNex
                 }
 				
 			}
+            formWB.Dispose();
+            formPort.Dispose();
         }
 
         public ucVar CreateVar(int newType, XmlNode newXmlNode, ucPage newPage)
@@ -1337,6 +1339,7 @@ namespace BrineNex
 
                 FormRegStatus formStatus = new FormRegStatus(myRegStatus);
                 formStatus.ShowDialog();
+                formStatus.Dispose();
             }
         }
 

@@ -437,6 +437,9 @@ namespace BrineNex
                 py2 += height * thisSize;
             }
 
+            GraphicsPic.Dispose();
+            pen.Dispose();
+            pen2.Dispose();
             PictureBox.Refresh();
 
         } // PaintPreview
@@ -496,10 +499,13 @@ namespace BrineNex
                     num3 = ls[i-1];
                     Controls.Remove(num3);
                     ls.Remove(num3);
+                    num3.Dispose();
                 }
 
                 Controls.Remove(num1);
                 Controls.Remove(num2);
+                num1.Dispose();
+                num2.Dispose();
 
                 myNumElemList.Remove(num1);
                 myNumSizeList.Remove(num2);
@@ -557,6 +563,7 @@ namespace BrineNex
                         num = myNumVarSList[i][myNumVarSList[i].Count-1];
                         Controls.Remove(num);
                         myNumVarSList[i].Remove(num);
+                        num.Dispose();
                     }
                 }
 

@@ -196,9 +196,9 @@ namespace BrineNex
                 { myStruct.Clear(); }
 
                 // Reloading replaces the page, so the var controls of the previous rows are
-                // dropped.
-                if (Controls.Count > 0)
-                { Controls.Clear(); }
+                // dropped and disposed.
+                while (Controls.Count > 0)
+                { Controls[0].Dispose(); }
                 
                 for(int i=0; i<myXmlPage.ChildNodes.Count; i++)
                 {

@@ -357,9 +357,11 @@ namespace BrineNex
 				myBrush1 = new SolidBrush(VarForeColor);
 				myBrush2 = new SolidBrush(my2Color);
 				
+				Font lastNew = myNewFont, lastOld = myOldFont;
 				myNewFont = new Font (this.Font.Name, maxHeight / dpi, FontStyle.Bold);
 
 				myOldFont = new Font (this.Font.Name, maxHeight / dpi, FontStyle.Regular);
+				lastNew.Dispose(); lastOld.Dispose();
 				CalculeRectangles();
 				OnDrawVar();
 			}

@@ -80,14 +80,13 @@ namespace BrineNex
 			myNumOfDigit	= 4;
 
 			InitializeComponent();
-			// The defaults above survive a failed read. NumOfDigit is read before the colours, so
-			// a missing NumOfDigit leaves the colours and HORIZONTAL at their defaults.
+			// The defaults above survive a failed read; a missing NumOfDigit keeps only its own.
 			try
 			{
 				XmlElement myXmlVar = (XmlElement)VarXml;
 
 				my2Name = myXmlVar.GetAttribute( "NAME2" );
-				myNumOfDigit = System.Convert.ToSingle( myXmlVar.GetAttribute( "NumOfDigit" ) );
+				try { myNumOfDigit = System.Convert.ToSingle( myXmlVar.GetAttribute( "NumOfDigit" ) ); } catch {}
 
 				string color1 = myXmlVar.GetAttribute( "COLOR1" );
 				string color2 = myXmlVar.GetAttribute( "COLOR2" );
@@ -334,12 +333,16 @@ namespace BrineNex
 				#region Init_Graphics
 
 				// Recreated on every layout so that colour changes take effect.
+				Brush[] lastBrushes	= { myBrush, myBrush1, myBrush2 };
+				Font[] lastFonts	= { myAliasFont, myValueFont };
 				myBrush		= new SolidBrush( this.VarForeColor );
 				myBrush1	= new SolidBrush( myColor1 );
 				myBrush2	= new SolidBrush( myColor2 );
 
 				myAliasFont	= new Font( this.Font.Name, aliasFontH / dpi, FontStyle.Regular );
 				myValueFont	= new Font( this.Font.Name, cW / dpi, FontStyle.Bold );
+				foreach ( Brush b in lastBrushes )	b.Dispose();
+				foreach ( Font f in lastFonts )		f.Dispose();
 				#endregion
 
 				SizeF aliasSize;

@@ -210,12 +210,14 @@ namespace BrineNex
                 // The alias font is two fifths of the smaller of half the height and a third of
                 // the width; the button fills the tile below the alias.
                 float fa = h * 2 / 5;
+                Brush lastBrush = myBrush; Font lastFont = myAliasFont;
                 myBrush = new SolidBrush(VarForeColor);
                 myAliasFont = new Font(this.Font.Name, fa / fdpi, FontStyle.Regular);
                 SizeF mySize = VarGraphics.MeasureString(VarAlias, myAliasFont);
                 myAliasRect = new RectangleF(0, 0, VarWidth, mySize.Height);
 
                 btAction.Font = myAliasFont;
+                lastBrush.Dispose(); lastFont.Dispose();
                 btAction.Location = new Point(10, (int)mySize.Height + 5);
                 btAction.Size = new Size(VarWidth - 10, VarHeight - (int)mySize.Height - 5);
                 OnDrawVar();

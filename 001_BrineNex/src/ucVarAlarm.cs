@@ -144,9 +144,11 @@ namespace BrineNex {
 
 				fLabSize = (fTempS * 2) / 5;
 
+				Brush lastBrush = myBrush; Font lastNew = myNewFont; Font lastOld = myOldFont;
 				myBrush = new SolidBrush(VarForeColor);
 				myNewFont = new Font(Font.Name, fLabSize / fDpi, FontStyle.Bold);
 				myOldFont = new Font(Font.Name, fLabSize / fDpi, FontStyle.Regular);
+				lastBrush.Dispose(); lastNew.Dispose(); lastOld.Dispose();
 
 				CalculeRectangles();
 

@@ -295,6 +295,11 @@ namespace BrineNex {
 		/// <returns>color</returns>
 		private Color BarColor() {
 			Color color = VarForeColor;
+			// A percent threshold lies that far along the scale from min to max.
+			double dRange = (myMaxValue - myMinValue) / 100;
+			double dValue1 = myIsPercent1 ? myMinValue + myValue1 * dRange : myValue1;
+			double dValue2 = myIsPercent2 ? myMinValue + myValue2 * dRange : myValue2;
+			double dValue3 = myIsPercent3 ? myMinValue + myValue3 * dRange : myValue3;
 
 			// Thresholds compare magnitudes only when both zero-centred and absolute are set.
 			// Otherwise the raw signed value is used, since OnNewValue has already taken the
@@ -302,19 +307,19 @@ namespace BrineNex {
 			if (myIsZero == true &&	myIsAbsolute == true) {
 				// Thresholds are checked from 3 down to 1, so the highest enabled threshold
 				// exceeded wins. The value must be strictly greater than the threshold.
-				if (myIsColor3 == true && Math.Abs(myValue3) < Math.Abs(myVarValue)) {
+				if (myIsColor3 == true && Math.Abs(dValue3) < Math.Abs(myVarValue)) {
 					color = myColor3;
-				} else if (myIsColor2 == true && Math.Abs(myValue2) < Math.Abs(myVarValue)) {
+				} else if (myIsColor2 == true && Math.Abs(dValue2) < Math.Abs(myVarValue)) {
 					color = myColor2;
-				} else if (myIsColor1 == true && Math.Abs(myValue1) < Math.Abs(myVarValue)) {
+				} else if (myIsColor1 == true && Math.Abs(dValue1) < Math.Abs(myVarValue)) {
 					color = myColor1;
 				}
 			} else {
-				if (myIsColor3 == true && myValue3 < myVarValue) {
+				if (myIsColor3 == true && dValue3 < myVarValue) {
 					color = myColor3;
-				} else if (myIsColor2 == true && myValue2 < myVarValue) {
+				} else if (myIsColor2 == true && dValue2 < myVarValue) {
 					color = myColor2;
-				} else if (myIsColor1 == true && myValue1 < myVarValue) {
+				} else if (myIsColor1 == true && dValue1 < myVarValue) {
 					color = myColor1;
 				}
 			}
@@ -351,19 +356,23 @@ namespace BrineNex {
 				} else if (myIsRight == true) {
 					myFillRect.X = i;
 					// Right-anchored fill runs from the value to the right margin of the bar.
-					myFillRect.Width = myBarRect.Width - i - 5;
+					myFillRect.Width = myBarRect.Right - i;
 				} else {
 					myFillRect.X = 5;
 					myFillRect.Width = i - 5;
 				}
-				VarGraphics.FillRectangle(new SolidBrush(BarColor()), myFillRect);
-				VarGraphics.DrawLine(new Pen(VarForeColor, 2), i, myBarRect.Top, i, myBarRect.Bottom);
+				using (Brush fill = new SolidBrush(BarColor()))
+					VarGraphics.FillRectangle(fill, myFillRect);
+				using (Pen pen = new Pen(VarForeColor, 2))
+					VarGraphics.DrawLine(pen, i, myBarRect.Top, i, myBarRect.Bottom);
 				if (bLine)
-					VarGraphics.DrawLine(new Pen(VarForeColor), j, myBarRect.Top, j, myBarRect.Bottom + 2);
+					using (Pen pen = new Pen(VarForeColor))
+						VarGraphics.DrawLine(pen, j, myBarRect.Top, j, myBarRect.Bottom + 2);
 			}
 			// The baseline is drawn even when Interpolate returns -1, so the gauge frame stays
 			// visible.
-			VarGraphics.DrawLine(new Pen(VarForeColor), myBarRect.Left, myBarRect.Bottom, myBarRect.Right, myBarRect.Bottom);
+			using (Pen pen = new Pen(VarForeColor))
+				VarGraphics.DrawLine(pen, myBarRect.Left, myBarRect.Bottom, myBarRect.Right, myBarRect.Bottom);
 		}
 
 
@@ -398,9 +407,11 @@ namespace BrineNex {
 
 				float fLabSize = (fTempS * 2) / 5;
 
+				Brush lastBrush = myBrush; Font lastLab = myLabFont; Font lastVal = myValFont;
 				myBrush = new SolidBrush(VarForeColor);
 				myLabFont = new Font(Font.Name, fLabSize / fDpi, FontStyle.Regular);
 				myValFont = new Font(Font.Name, fLabSize / fDpi, FontStyle.Bold);
+				lastBrush.Dispose(); lastLab.Dispose(); lastVal.Dispose();
 
 				SizeF theSize = VarGraphics.MeasureString(VarAlias, myLabFont);
 				SizeF minSize = VarGraphics.MeasureString(myMinStr, myLabFont);

@@ -51,6 +51,7 @@ namespace BrineNex
                 // the width. For example, width 120 and height 60 give 30 against 40, so the size
                 // is 12.
                 myAliasSize = myAliasSize * 2 / 5;
+                Brush lastBrush = myBrush; Font lastFont = myAliasFont;
                 myBrush = new SolidBrush(VarForeColor);
 
                 myAliasFont = new Font(Font.Name, myAliasSize / myDPI, FontStyle.Regular);
@@ -58,6 +59,7 @@ namespace BrineNex
                 myAliasRect = new RectangleF(0, 0, VarWidth, mySize.Height);
                 
                 btPing.Font = myAliasFont;
+                lastBrush.Dispose(); lastFont.Dispose();
                 // The button sits 5 pixels below the measured alias text and fills the rest of the
                 // tile.
                 btPing.Location = new Point(10, (int)mySize.Height + 5);                
@@ -80,6 +82,7 @@ namespace BrineNex
             {
                 FormVarPing myForm = new FormVarPing(this);                
                 myForm.ShowDialog();
+                myForm.Dispose();
             }
             FM.myBtAction = false;
         }

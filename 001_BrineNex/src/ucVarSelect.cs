@@ -172,9 +172,8 @@ namespace BrineNex
                     myOptions[0] = "0";
                 if (myOptions[1] == "")
                     myOptions[1] = "1";
-                // A missing NumOfDigit attribute is an empty string and throws here, which also
-                // skips the IsReadOnly read below.
-                myNumOfDigit = Convert.ToSingle(myxmlelement.GetAttribute("NumOfDigit"));
+                // A missing NumOfDigit attribute is an empty string and keeps the default.
+                try { myNumOfDigit = Convert.ToSingle(myxmlelement.GetAttribute("NumOfDigit")); } catch {}
                 if (myxmlelement.GetAttribute("IsReadOnly") == "1")
                     myIsReadOnly = true;
             }
@@ -262,9 +261,11 @@ namespace BrineNex
                     myh_ = myh3;
                 float mysize = myh*2/5;
 
+                Brush lastBrush = myBrush; Font lastValue = myValueFont;
                 myBrush = new SolidBrush(VarForeColor);
                 myAliasFont = new Font(this.Font.Name, mysize / ScaleF, FontStyle.Regular);
                 myValueFont = new Font(this.Font.Name, myh_ / ScaleF, FontStyle.Bold);
+                lastBrush.Dispose(); lastValue.Dispose();
 
                 SizeF AliasSize = VarGraphics.MeasureString(VarAlias, myAliasFont);
                 SizeF ValueSize = VarGraphics.MeasureString(VarValueString, myValueFont);

@@ -44,6 +44,7 @@ namespace BrineNex
 			if ( myValue.Count > 50 )
 			{
 				myValue.RemoveAt( myValue.Count - 1 );
+				myBrush[myBrush.Count - 1].Dispose();
 				myBrush.RemoveAt( myBrush.Count - 1 );
 			}
 
@@ -93,7 +94,9 @@ namespace BrineNex
 				// If this fails, the previous font stays.
 				try
 				{
+					Font oldFont = myFont;
 					myFont = new Font( this.Font.Name, resFontH / dpi, FontStyle.Regular );
+					oldFont.Dispose();
 				}
 				catch
 				{

@@ -100,12 +100,17 @@ namespace BrineNex
 
 				float nFontSize = size * 2 / 5;
 
+				Brush lastBrush = myBrush;
 				myBrush = new SolidBrush(VarForeColor);
+				lastBrush.Dispose();
 
 				// Font creation failures keep the previous fonts.
 				try
 				{
-					myNewFont = new Font(Font.Name, nFontSize / scale, FontStyle.Bold);
+					Font newFont = new Font(Font.Name, nFontSize / scale, FontStyle.Bold);
+					myNewFont.Dispose();
+					myOldFont.Dispose();
+					myNewFont = newFont;
 					myOldFont = new Font(Font.Name, nFontSize / scale, FontStyle.Regular);
 				}
 				catch

@@ -219,6 +219,7 @@ namespace BrineNex
                 if (wh < hh) h = wh;
                 if (wh2 < hh) h2 = wh2;
                 float fa = h * 2 / 5;
+                Brush lastBrush = myBrush; Font lastAlias = myAliasFont; Font lastValue = myValueFont;
                 myBrush = new SolidBrush(VarForeColor);
                 myAliasFont = new Font(this.Font.Name, fa / fdpi, FontStyle.Regular);
                 myValueFont = new Font(this.Font.Name, h2 / fdpi, FontStyle.Bold);
@@ -234,6 +235,7 @@ namespace BrineNex
                 btUp.Location = new Point((int)(VarWidth * 0.75f + 5), ((int)mySize1.Height) + 5);
                 btUp.Size = new Size((int)(VarWidth * 0.25f - 5), VarHeight - (int)mySize1.Height - 5);
                 btDown.Font = myAliasFont;
+                lastBrush.Dispose(); lastAlias.Dispose(); lastValue.Dispose();
                 btDown.Location = new Point(10, ((int)mySize1.Height) + 5);
                 btDown.Size = new Size((int)(VarWidth * 0.25f - 5), VarHeight - (int)mySize1.Height - 5);
                 OnDrawVar();

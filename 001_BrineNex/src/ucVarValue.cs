@@ -166,9 +166,11 @@ namespace BrineNex
 
 				float aliasFontH = ( cH * 2 / 5 );
 
+				Brush lastBrush = myBrush; Font lastAlias = myAliasFont; Font lastValue = myValueFont;
 				myBrush		= new SolidBrush( this.VarForeColor );
 				myAliasFont	= new Font( this.Font.Name, aliasFontH / dpi, FontStyle.Regular );
 				myValueFont	= new Font( this.Font.Name, cW / dpi, FontStyle.Bold );
+				lastBrush.Dispose(); lastAlias.Dispose(); lastValue.Dispose();
 
 				SizeF aliasSize = VarGraphics.MeasureString( VarAlias, myAliasFont );
 				SizeF valueSize = VarGraphics.MeasureString( VarValueString, myValueFont );

@@ -203,6 +203,55 @@ namespace BrineNex.Tests
         }
 
         [Fact]
+        public void BarAttributesSetScaleAndThresholdsAndTextThatIsNoNumberKeepsItsValue()
+        {
+            using (Display d = new Display("Pages"))
+            {
+                d.FM.PageToFront(1);
+                d.Feed();
+                ucVarBarH bar = (ucVarBarH)d.Tile(1, 0, 0);
+                // A settings file may make a threshold a percent; the dialog keeps the flag.
+                bar.IsPercent1 = true;
+                Ui.Answer<FormAttBar>(f =>
+                {
+                    Ui.Get<TextBox>(f, "txtMax").Text = "200";
+                    Ui.Get<TextBox>(f, "txtMin").Text = "x";
+                    Ui.Get<CheckBox>(f, "chkRtL").Checked = true;
+                    Ui.Get<CheckBox>(f, "chkZero").Checked = false;
+                    Ui.Get<CheckBox>(f, "chkVal1").Checked = true;
+                    Ui.Get<TextBox>(f, "txtVal1").Text = "50";
+                    Ui.Get<TextBox>(f, "txtVal2").Text = "";
+                    Ui.Click(f, "miOK_Click");
+                });
+                bar.EditAttributes();
+                Assert.Null(Ui.Failed);
+                Assert.Equal(0, bar.MinValue);
+                Assert.Equal(200, bar.MaxValue);
+                Assert.Equal("200", ((XmlElement)bar.VarXml).GetAttribute("MaxValue"));
+
+                // 63 is below 50 % of 0..200; 150 is above it. The fill runs to the bar's right end.
+                d.Feed();
+                Assert.Equal(bar.VarForeColor, Ui.Call(bar, "BarColor"));
+                List<string> values = new List<string>(Display.Values);
+                values[4] = "150";
+                d.Feed(values);
+                Assert.Equal(bar.Color1, Ui.Call(bar, "BarColor"));
+                Assert.Equal(Ui.Get<Rectangle>(bar, "myBarRect").Right, Ui.Get<Rectangle>(bar, "myFillRect").Right);
+
+                ucVarValue value = (ucVarValue)d.Tile(0, 0, 0);
+                float digits = value.NumOfDigit;
+                Ui.Answer<FormAttValue>(f =>
+                {
+                    Ui.Get<TextBox>(f, "txtMum").Text = "x";
+                    Ui.Click(f, "miOK_Click");
+                });
+                value.EditAttributes();
+                Assert.Null(Ui.Failed);
+                Assert.Equal(digits, value.NumOfDigit);
+            }
+        }
+
+        [Fact]
         public void Att2AlarmSetsTheSecondNameAndColour()
         {
             using (Display d = new Display("Pages"))

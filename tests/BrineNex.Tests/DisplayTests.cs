@@ -137,9 +137,11 @@ namespace BrineNex.Tests
                 Assert.Equal(Color.Red, title.BackColor);
 
                 string status = null;
-                Ui.Answer<FormRegStatus>(f => { status = Ui.Get<Label>(f, "lbStatus").Text; Ui.Click(f, "btClose_Click"); });
+                Form dialog = null;
+                Ui.Answer<FormRegStatus>(f => { dialog = f; status = Ui.Get<Label>(f, "lbStatus").Text; Ui.Click(f, "btClose_Click"); });
                 for (int i = 0; i < 9; i++) Ui.Click(d.FM, "timer2_Tick");
                 Assert.Equal("No response!", status);
+                Assert.True(dialog.IsDisposed);
 
                 values[0] = "99";
                 d.Feed(values);
