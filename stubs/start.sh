@@ -7,7 +7,7 @@
 set -e
 root=$(cd "$(dirname "$0")/.." && pwd)
 dotnet build "$root/BrineNex.slnx" -v q -nologo
-out="$root/001_BrineNex/bin/Debug/net48"
+out="$root/BrineNex/bin/Debug/net48"
 gcc -shared -fPIC -o "$out/libSmartNetInfo.so" "$root/stubs/SmartNetInfo.c"
 # A Pocket PC window manager, when installed, maximizes the windows as the device does.
 if command -v matchbox-window-manager >/dev/null; then matchbox-window-manager 2>/dev/null & fi
