@@ -107,17 +107,17 @@ namespace PDALib
                     byte byCheckB = dCheck;
                     // Splits the checksum into two hex digits; values up to 15 keep a high digit
                     // of 0. Example: 0x3C gives 3 and 12, written "3C".
-                    if ( (int)dCheck > 15 )
+                    if ( dCheck > 15 )
                     {
-                        byCheckA = (byte)((int)dCheck / 16);
-                        byCheckB = (byte)((int)dCheck - (int)byCheckA * 16);
+                        byCheckA = (byte)(dCheck / 16);
+                        byCheckB = (byte)(dCheck - byCheckA * 16);
                     }
                     // Adding 55 maps 10..15 to 'A'..'F' and adding 48 maps 0..9 to '0'..'9', so
                     // only uppercase hex matches.
-                    if ( (int)byCheckA > 9 ) byCheckA += 55;
+                    if ( byCheckA > 9 ) byCheckA += 55;
                     else byCheckA += 48;
 
-                    if ( (int)byCheckB > 9 ) byCheckB += 55;
+                    if ( byCheckB > 9 ) byCheckB += 55;
                     else byCheckB += 48;
                     string sCheckCalc = "" + Convert.ToChar( byCheckA ) + Convert.ToChar( byCheckB );
                     bCheck = (sCheck == sCheckCalc);
@@ -137,14 +137,14 @@ namespace PDALib
             // write cheksum
             byte byCheckA = 0;
             byte byCheckB = dCheck;
-            if ( (int)dCheck > 15 )
+            if ( dCheck > 15 )
             {
-                byCheckA = (byte)((int)dCheck / 16);
-                byCheckB = (byte)((int)dCheck - (int)byCheckA * 16);
+                byCheckA = (byte)(dCheck / 16);
+                byCheckB = (byte)(dCheck - byCheckA * 16);
             }
-            if ( (int)byCheckA > 9 ) byCheckA += 55; // A..F
+            if ( byCheckA > 9 ) byCheckA += 55; // A..F
             else byCheckA += 48; // 0..9
-            if ( (int)byCheckB > 9 ) byCheckB += 55; // A..F
+            if ( byCheckB > 9 ) byCheckB += 55; // A..F
             else byCheckB += 48; // 0..9
 
             bFrame[len - 4] = (byte)'*';
