@@ -1375,9 +1375,9 @@ namespace BrineNex
                     {
                         // These codes are expected when CloseConnection or the UDPPort setter closes
                         // the socket during Receive, so no message is shown for them: Windows
-                        // reports 10004, Mono 10060.
-                        int iCode = ((SocketException)xErr).ErrorCode;
-                        if((iCode != 10004) && (iCode != 10060))  // Interrupted system call.
+                        // reports Interrupted (10004), Mono TimedOut (10060).
+                        SocketError sockError = ((SocketException)xErr).SocketErrorCode;
+                        if((sockError != SocketError.Interrupted) && (sockError != SocketError.TimedOut))
                             MessageBox.Show(xErr.Message, "UDP");
                     }
                     // Slows the retries when the socket cannot be opened or read.

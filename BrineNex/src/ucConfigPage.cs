@@ -557,7 +557,7 @@ namespace BrineNex
                         NewVarSize(i, myNumVarSList[i].Count, 1);
                     }
 
-                    while ((int)myNumVarSList[i].Count > myNumElemList[i].Value)
+                    while (myNumVarSList[i].Count > myNumElemList[i].Value)
                     {
                         // Removed from the end so the remaining spinners keep their values.
                         num = myNumVarSList[i][myNumVarSList[i].Count-1];

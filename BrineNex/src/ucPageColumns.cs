@@ -37,7 +37,7 @@ namespace BrineNex
 
 			for (int i = 0; i < PageStruct.Count; i++)
 			{
-				siz += (PageStruct[i] as VarStruct).Size;
+				siz += PageStruct[i].Size;
 			}
 
 			// Integer division: e.g. Width 240 with sizes 1 and 2 gives nW 80, columns 80 and 160
@@ -49,22 +49,22 @@ namespace BrineNex
 				siz = 0;
 				y = 0;
 
-				for (int k = 0; k < (PageStruct[j] as VarStruct).Vars.Count; k++)
+				for (int k = 0; k < PageStruct[j].Vars.Count; k++)
 				{
-					siz += ((PageStruct[j] as VarStruct).Vars[k] as ucVar).VarSize;
+					siz += PageStruct[j].Vars[k].VarSize;
 				}
 
 				// E.g. Height 294 with VarSizes 1,1,1 gives nH 98; each var gets nH times its own
 				// weight.
 				nH = Height / siz;
 
-				for (int k = 0; k < (PageStruct[j] as VarStruct).Vars.Count; k++)
+				for (int k = 0; k < PageStruct[j].Vars.Count; k++)
 				{
-					((PageStruct[j] as VarStruct).Vars[k] as ucVar).Size = new System.Drawing.Size(nW * (PageStruct[j] as VarStruct).Size, nH * ((PageStruct[j] as VarStruct).Vars[k] as ucVar).VarSize);
-					((PageStruct[j] as VarStruct).Vars[k] as ucVar).Location = new System.Drawing.Point(x, y);
-					y += nH * ((PageStruct[j] as VarStruct).Vars[k] as ucVar).VarSize;
+					PageStruct[j].Vars[k].Size = new System.Drawing.Size(nW * PageStruct[j].Size, nH * PageStruct[j].Vars[k].VarSize);
+					PageStruct[j].Vars[k].Location = new System.Drawing.Point(x, y);
+					y += nH * PageStruct[j].Vars[k].VarSize;
 				}
-				x += nW * (PageStruct[j] as VarStruct).Size;
+				x += nW * PageStruct[j].Size;
 			}
 		}
 

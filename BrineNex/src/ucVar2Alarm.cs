@@ -118,13 +118,10 @@ namespace BrineNex
 		/// </summary>
 		private void OnNewValue2()
 		{
-			String sString;
-			sString = my2ValueStr;
-			
 			String [] parts;
 			VelnonorAlarm newAlarm;
 			int i;
-			foreach (String sAlarm in sString.Split (' '))
+			foreach (String sAlarm in my2ValueStr.Split (' '))
 			{
 				parts = sAlarm.Split('-');
 				if ( parts.Length > 2)
@@ -374,13 +371,10 @@ namespace BrineNex
 
 		public override void OnNewValue ()
 		{
-			String sString;
-			sString = VarValueString;
-			
 			String [] parts;
 			VelnonorAlarm newAlarm;
 			int i;
-			foreach (String sAlarm in sString.Split (' '))
+			foreach (String sAlarm in VarValueString.Split (' '))
 			{
 				parts = sAlarm.Split('-');
 				if ( parts.Length > 2)

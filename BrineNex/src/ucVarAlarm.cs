@@ -168,7 +168,7 @@ namespace BrineNex {
 		/// Evento richiamato quando si ottiene un nuovo valore dall'Engine
 		/// </summary>
 		public override void OnNewValue() {
-			string[] split, tmp;
+			string[] split;
 
 			// Alarms are separated by spaces and their fields by '-'. A message containing either
 			// character shifts the fields.

@@ -37,7 +37,7 @@ namespace BrineNex
             {
                 // The font size is divided by this factor, so AutoScaling at 192 dpi (factor 2)
                 // does not double the text.
-                float myDPI = (AutoScaleDimensions.Height / (float)96);
+                float myDPI = AutoScaleDimensions.Height / 96;
 
                 float myHeight = VarHeight/2;
                 float myWidth = VarWidth/3;

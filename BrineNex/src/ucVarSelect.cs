@@ -285,7 +285,7 @@ namespace BrineNex
                     myValueRect = new RectangleF(0, yy, VarWidth * 0.75f, ValueSize.Height);
                     btSel.Visible = true;
                     btSel.Font = myAliasFont;
-                    btSel.Location = new System.Drawing.Point((int)(VarWidth * 3/4 + 5), 10);
+                    btSel.Location = new System.Drawing.Point(VarWidth * 3/4 + 5, 10);
                     btSel.Size = new Size((int)(VarWidth * 0.25f - 5), VarHeight-10);
                 }
                 OnDrawVar();

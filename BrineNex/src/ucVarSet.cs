@@ -74,7 +74,7 @@ namespace BrineNex
             if ((VarWidth > 0) && (VarHeight > 0))
             {
                 // The button takes the right quarter, offset 5 px, as ucVarSelect's SEL does.
-                btSet.Location = new System.Drawing.Point((int)(VarWidth * 3 / 4 + 5), 10);
+                btSet.Location = new System.Drawing.Point(VarWidth * 3 / 4 + 5, 10);
                 btSet.Size = new Size((int)(VarWidth * 0.25f - 5), VarHeight - 10);
                 base.OnResize();
             }

@@ -147,7 +147,7 @@ namespace BrineNex
 				{
 					// The time value is formatted with a 00:00:00 pattern, so a number like 134502
 					// shows as 13:45:02.
-					myNewValue = ((double)FM.PDAComm.InDoubles[t]).ToString("00:00:00") + " " + VarValueString;
+					myNewValue = FM.PDAComm.InDoubles[t].ToString("00:00:00") + " " + VarValueString;
 				}
 				else
 				{
