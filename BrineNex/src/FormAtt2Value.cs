@@ -108,7 +108,7 @@ namespace BrineNex
 			this.txtMum.Name = "txtMum";
 			this.txtMum.Size = new System.Drawing.Size(60, 21);
 			this.txtMum.TabIndex = 49;
-			this.txtMum.TextChanged += new System.EventHandler(this.FormAttValue_TextChanged);
+			this.txtMum.TextChanged += new System.EventHandler(this.FormAtt2Value_TextChanged);
 			// 
 			// btVar
 			// 
@@ -215,7 +215,7 @@ namespace BrineNex
 
 			LoadAttributes();
 			// Runs the validation once so OK starts disabled if the loaded digit text is empty.
-			FormAttValue_TextChanged(null, null);
+			FormAtt2Value_TextChanged(null, null);
 		}
 
 		private void LoadAttributes()
@@ -255,7 +255,7 @@ namespace BrineNex
 			DialogResult = DialogResult.Cancel;
 		}
 
-		private void FormAttValue_TextChanged(object sender, System.EventArgs e)
+		private void FormAtt2Value_TextChanged(object sender, System.EventArgs e)
 		{
 			bool check = true;
 

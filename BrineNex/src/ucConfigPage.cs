@@ -385,8 +385,8 @@ namespace BrineNex
             int height = PictureBox.Height;
             int totalSize = 0;
             int thisSize = 1;
+            int px = 0;
             int py = 0;
-            int py2 = 0;
             Pen pen = new Pen( Color.Black, 1 );
             Pen pen2 = new Pen( Color.Black, 2 );
 
@@ -409,11 +409,11 @@ namespace BrineNex
                 thisSize = (int)myNumSizeList[i].Value;
 
                 totalSize = 0;
-                py = 0;
+                px = 0;
 
                 if (i > 0)
                 {
-                    GraphicsPic.DrawLine(pen2, 0, py2, width, py2);
+                    GraphicsPic.DrawLine(pen2, 0, py, width, py);
                 }
                     
                 for (int j = 0; j < myNumVarSList[i].Count; j++)
@@ -430,11 +430,11 @@ namespace BrineNex
                 // 2 gives a unit of 60 and dividers at x=60 and x=120.
                 for (int j = 1; j < myNumVarSList[i].Count; j++)
                 {
-                    py += width * (int)myNumVarSList[i][j-1].Value;
-                    GraphicsPic.DrawLine(pen2, py, py2, py, py2 + height * thisSize);
+                    px += width * (int)myNumVarSList[i][j-1].Value;
+                    GraphicsPic.DrawLine(pen2, px, py, px, py + height * thisSize);
                 }
                 
-                py2 += height * thisSize;
+                py += height * thisSize;
             }
 
             GraphicsPic.Dispose();
@@ -450,33 +450,33 @@ namespace BrineNex
         /// </summary>
         private void NewRow(int i)
         {
-            NumericUpDown num1 = new NumericUpDown();
-            NumericUpDown num2 = new NumericUpDown();
+            NumericUpDown numElem = new NumericUpDown();
+            NumericUpDown numSize = new NumericUpDown();
 
-            num1.Minimum = 1;
-            num1.Maximum = 10;
-            num2.Minimum = 1;
-            num2.Maximum = 10;
+            numElem.Minimum = 1;
+            numElem.Maximum = 10;
+            numSize.Minimum = 1;
+            numSize.Maximum = 10;
 
-            num1.Width = numElem1.Width;
-            num1.Height = numElem1.Height;
-            num2.Width = numSize1.Width;
-            num2.Height = numSize1.Height;
+            numElem.Width = numElem1.Width;
+            numElem.Height = numElem1.Height;
+            numSize.Width = numSize1.Width;
+            numSize.Height = numSize1.Height;
 
             // Rows stack below row 0, one spinner height plus myMarginY apart.
-            num1.Top = (numElem1.Height + myMarginY) * i + numElem1.Top;
-            num2.Top = num1.Top;
-            num1.Left = numElem1.Left;
-            num2.Left = numSize1.Left;
+            numElem.Top = (numElem1.Height + myMarginY) * i + numElem1.Top;
+            numSize.Top = numElem.Top;
+            numElem.Left = numElem1.Left;
+            numSize.Left = numSize1.Left;
 
-            num1.ValueChanged += new EventHandler(ucConfigPageRows_ValueChanged);
-            num2.ValueChanged += new EventHandler(ucConfigPageRows_ValueChanged);
+            numElem.ValueChanged += new EventHandler(ucConfigPageRows_ValueChanged);
+            numSize.ValueChanged += new EventHandler(ucConfigPageRows_ValueChanged);
 
-            Controls.Add(num1);
-            Controls.Add(num2);
+            Controls.Add(numElem);
+            Controls.Add(numSize);
 
-            myNumElemList.Add(num1);
-            myNumSizeList.Add(num2);
+            myNumElemList.Add(numElem);
+            myNumSizeList.Add(numSize);
             myNumVarSList.Add(new List<NumericUpDown>());
 
         } // NewRow
@@ -487,28 +487,28 @@ namespace BrineNex
             // copy their size and position from.
             if (myNumElemList.Count > 1)
             {
-                NumericUpDown num1 = myNumElemList[myNumElemList.Count - 1];
-                NumericUpDown num2 = myNumSizeList[myNumSizeList.Count - 1];
-                NumericUpDown num3 = null;
+                NumericUpDown numElem = myNumElemList[myNumElemList.Count - 1];
+                NumericUpDown numSize = myNumSizeList[myNumSizeList.Count - 1];
+                NumericUpDown numVarSize = null;
                 List<NumericUpDown> ls = myNumVarSList[myNumVarSList.Count - 1];
 
                 // The row's element spinners are taken off the form before the row's own list
                 // entries are removed.
                 for (int i = ls.Count; i > 0; i--)
                 {
-                    num3 = ls[i-1];
-                    Controls.Remove(num3);
-                    ls.Remove(num3);
-                    num3.Dispose();
+                    numVarSize = ls[i-1];
+                    Controls.Remove(numVarSize);
+                    ls.Remove(numVarSize);
+                    numVarSize.Dispose();
                 }
 
-                Controls.Remove(num1);
-                Controls.Remove(num2);
-                num1.Dispose();
-                num2.Dispose();
+                Controls.Remove(numElem);
+                Controls.Remove(numSize);
+                numElem.Dispose();
+                numSize.Dispose();
 
-                myNumElemList.Remove(num1);
-                myNumSizeList.Remove(num2);
+                myNumElemList.Remove(numElem);
+                myNumSizeList.Remove(numSize);
                 myNumVarSList.Remove(ls);
             }
 

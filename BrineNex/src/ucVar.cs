@@ -75,7 +75,7 @@ namespace BrineNex
 			this.Name = "ucVar";
 			this.Size = new System.Drawing.Size(283, 110);
 			this.DoubleClick += new System.EventHandler(this.ucVar_DoubleClick);
-			this.Resize += new System.EventHandler(this.panelVar_Resize);
+			this.Resize += new System.EventHandler(this.ucVar_Resize);
 			this.ResumeLayout(false);
 		}
 		
@@ -297,7 +297,7 @@ namespace BrineNex
 				}
 			}
 		}
-		private void panelVar_Resize ( object sender, System.EventArgs e )
+		private void ucVar_Resize ( object sender, System.EventArgs e )
 		{
 			// Rebuilds only after InitGraphics has created the first Graphics.
 			if (	( myGraphics				!= null) &&

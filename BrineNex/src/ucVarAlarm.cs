@@ -74,11 +74,11 @@ namespace BrineNex {
 		private string TimeFormat(string sSec) {
 			try {
 				double d = Convert.ToDouble(sSec);
-				int h = (int)(d / 60);
-				int s = h / 60;
-				int t = (int)(d - (h * 60));
-				h -= (s * 60);
-				d = (s * 10000) + (h * 100) + t;
+				int m = (int)(d / 60);
+				int h = m / 60;
+				int s = (int)(d - (m * 60));
+				m -= (h * 60);
+				d = (h * 10000) + (m * 100) + s;
 				return d.ToString("00:00:00");
 			} catch {
 				return "--:--:--";

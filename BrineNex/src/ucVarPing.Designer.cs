@@ -31,10 +31,10 @@ namespace BrineNex
             this.btPing = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
-            // button1
+            // btPing
             // 
             this.btPing.Location = new System.Drawing.Point(42, 31);
-            this.btPing.Name = "button1";
+            this.btPing.Name = "btPing";
             this.btPing.Size = new System.Drawing.Size(206, 67);
             this.btPing.TabIndex = 0;
             this.btPing.Text = "btPing";

@@ -62,7 +62,7 @@ namespace BrineNex
             this.btSel.Size = new System.Drawing.Size(53, 100);
             this.btSel.TabIndex = 0;
             this.btSel.Text = "SEL";
-            this.btSel.Click += new System.EventHandler(this.button1_Click);
+            this.btSel.Click += new System.EventHandler(this.btSel_Click);
             // 
             // ucVarSelect
             // 
@@ -374,7 +374,7 @@ namespace BrineNex
         /// Opens the selection dialog only in config mode and only when FM.myBtAction is not set.
         /// The flag is cleared afterwards whether or not the dialog opened.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void btSel_Click(object sender, EventArgs e)
         {
             if ((!FM.myBtAction) && (IsConfigMode))
             {

@@ -223,21 +223,21 @@ namespace BrineNex
                 myBrush = new SolidBrush(VarForeColor);
                 myAliasFont = new Font(this.Font.Name, fa / fdpi, FontStyle.Regular);
                 myValueFont = new Font(this.Font.Name, h2 / fdpi, FontStyle.Bold);
-                SizeF mySize1 = VarGraphics.MeasureString(VarAlias, myAliasFont);
-                SizeF mySize3 = VarGraphics.MeasureString(VarValueString, myValueFont);
+                SizeF aliasSize = VarGraphics.MeasureString(VarAlias, myAliasFont);
+                SizeF valueSize = VarGraphics.MeasureString(VarValueString, myValueFont);
                 // Centres the value vertically in the space below the label.
-                float miy = fa + ((VarHeight - fa - mySize3.Height) / 2);
-                myAliasRect = new RectangleF(0, 0, VarWidth, mySize1.Height);
+                float miy = fa + ((VarHeight - fa - valueSize.Height) / 2);
+                myAliasRect = new RectangleF(0, 0, VarWidth, aliasSize.Height);
                 // The value takes the middle half; the buttons take the outer quarters below the
                 // label.
-                myValueRect = new RectangleF(VarWidth * 0.25f, miy, VarWidth * 0.5f, mySize3.Height);
+                myValueRect = new RectangleF(VarWidth * 0.25f, miy, VarWidth * 0.5f, valueSize.Height);
                 btUp.Font = myAliasFont;
-                btUp.Location = new Point((int)(VarWidth * 0.75f + 5), ((int)mySize1.Height) + 5);
-                btUp.Size = new Size((int)(VarWidth * 0.25f - 5), VarHeight - (int)mySize1.Height - 5);
+                btUp.Location = new Point((int)(VarWidth * 0.75f + 5), ((int)aliasSize.Height) + 5);
+                btUp.Size = new Size((int)(VarWidth * 0.25f - 5), VarHeight - (int)aliasSize.Height - 5);
                 btDown.Font = myAliasFont;
                 lastBrush.Dispose(); lastAlias.Dispose(); lastValue.Dispose();
-                btDown.Location = new Point(10, ((int)mySize1.Height) + 5);
-                btDown.Size = new Size((int)(VarWidth * 0.25f - 5), VarHeight - (int)mySize1.Height - 5);
+                btDown.Location = new Point(10, ((int)aliasSize.Height) + 5);
+                btDown.Size = new Size((int)(VarWidth * 0.25f - 5), VarHeight - (int)aliasSize.Height - 5);
                 OnDrawVar();
             }
         }

@@ -53,12 +53,12 @@ namespace BrineNex.Tests
                     Ui.Get<RadioButton>(f, "rbOpt2").Checked = true;
                     Ui.Click(f, "miOK_Click");
                 });
-                Ui.Click(tile, "button1_Click");
+                Ui.Click(tile, "btSel_Click");
                 Assert.False(okAtFirst);
                 Assert.Equal(new[] { Write("Mode", "2") }, d.Writes());
 
                 Ui.Answer<FormVarSelect>(f => Ui.Click(f, "miCancel_Click"));
-                Ui.Click(tile, "button1_Click");
+                Ui.Click(tile, "btSel_Click");
                 Assert.Empty(d.Writes());
             }
         }
