@@ -223,7 +223,7 @@ namespace BrineNex
 			{
 				if (myOptButtons[i].Checked)
 				{
-					myVar.FM.Send(myVar.FM.PDAComm.CodeFrame(PDALib.FrameType.FRSVA, myVar.FM.LocalHost, myVar.VarName, (double)i));
+					myVar.FM.Send(myVar.FM.PDAComm.CodeFrame(PDALib.FrameType.FRSVA, myVar.FM.LocalHost, myVar.VarName, i));
 				}
 			}
 			DialogResult = DialogResult.OK;
